@@ -1,0 +1,66 @@
+using UnityEngine;
+
+public class LevelSObject : MonoBehaviour
+{
+    public Transform objToCheck;
+    public Transform selected;
+    public TextMesh lvlNumber;
+    public SpriteRenderer skin;
+    public SliderControllerNew sliderControlerRef;
+    public LevelButtonsCreator_BM levelsBtnCreatorRef;
+    public int isLock;
+    Vector3 orgPos;
+
+
+    bool canCheck;
+    private Color col1;
+    private Color col2;
+
+    // Use this for initialization
+    void Start()
+    {
+        orgPos = transform.localPosition;
+        Invoke("ActiveChecking", 0.5f);
+    }
+
+    public void UpdateSprite()
+    {
+        skin.sprite = levelsBtnCreatorRef._sprits[int.Parse(lvlNumber.text) - 1];
+    }
+
+    private void ActiveChecking()
+    {
+        canCheck = true;
+    }
+    void LateUpdateA()
+    {
+        if (!canCheck)
+        {
+            return;
+        }
+
+        if (checkFocusedBtn() < 4)
+        {
+            iTween.ScaleTo(gameObject, iTween.Hash("Scale", new Vector3(1, 1, 1) * 9, "time", 0.5f));
+            LevelSelection_BikeMaster.SelectedLevel = int.Parse(lvlNumber.text);
+        }
+        else
+        {
+            iTween.ScaleTo(gameObject, iTween.Hash("Scale", new Vector3(1, 1, 1) * 8.1f, "time", 0.5f));
+        }
+        if (isLock == 1)
+        {
+            skin.color = col2;
+        }
+        else
+        {
+            skin.color = col1;
+        }
+    }
+    int checkFocusedBtn()
+    {
+        int dis = Mathf.RoundToInt(Vector3.Distance(transform.position, objToCheck.position));
+        Debug.Log(this.name + " : " + dis);
+        return dis;
+    }
+}
