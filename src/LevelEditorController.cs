@@ -96,6 +96,10 @@ public class LevelEditorController : MonoBehaviour
     void levelCompleted()
     {
         Debug.Log("editor complete....");
+        if (Application.loadedLevelName == "LEVEL_USERS")
+        {
+             DisplaySummary();
+        }
         TotalScore = PlayerPrefManager.getIntVal(PlayerPrefManager.totalScore, 0);
         TotalScore += LvlScore;
         PlayerPrefManager.setIntVal(PlayerPrefManager.totalScore, TotalScore);
@@ -117,11 +121,6 @@ public class LevelEditorController : MonoBehaviour
        
         Debug.Log("--- totalLevelUnlocked" + unlocketLevels);
 
-
-        if (Application.loadedLevelName == "LEVEL_USERS")
-        {
-             DisplaySummary();
-        }
     }
 
     void DisplaySummary()

@@ -24,6 +24,9 @@ public class LevelParser : MonoBehaviour
 
 
     public GameObject loadingscreen;
+    /// <summary>The level server's address (this machine's stand-in by default).</summary>
+    public string levelServerUrl = "http://localhost:8765/";
+    public string currentVersion;
 
     // Use this for initialization
     void Start()
@@ -89,7 +92,36 @@ public class LevelParser : MonoBehaviour
         {
             ShowLoading();
             Debug.Log("started loading Serverrrrr level xml....w8");
+            StartCoroutine(downloadLevel());
         }
+    }
+
+    System.Collections.IEnumerator downloadLevel()
+    {
+        yield return null;
+        try
+        {
+            using (WebResponse resp = WebRequest.Create(levelServerUrl + levelpath).GetResponse())
+            using (StreamReader reader = new StreamReader(resp.GetResponseStream()))
+            {
+                XmlDocument xmlDoc = new XmlDocument();
+                xmlDoc.XmlResolver = null;
+                xmlDoc.LoadXml(reader.ReadToEnd());
+                parseLevelXMAndLCreateObjs(xmlDoc);
+            }
+        }
+        catch (Exception e)
+        {
+            Debug.LogError("level download failed: " + e.Message);
+        }
+        HideLoading();
+    }
+
+    System.Collections.IEnumerator getCurrentVerion()
+    {
+        yield return null;
+        currentVersion = GetHtmlFromUri(levelServerUrl + "version");
+        print("current version=" + currentVersion);
     }
 
 
@@ -109,7 +141,7 @@ public class LevelParser : MonoBehaviour
         loadingscreen.gameObject.SetActive(false);
 		
     }
-    static XmlNodeList allnodes;
+    public static XmlNodeList allnodes;
     /// <summary>
     /// Parses xmlDoc, sets skybox number and level distance
     /// and stores all available object child nodes to allnodes to create objects when scene is loaded,
@@ -194,6 +226,26 @@ public class LevelParser : MonoBehaviour
         name = name.Replace(" ", "");
         UploadError = false;
         Uploaddone = false;
+        _FileName = randomIDGenerator();
+        XmlizedString = getallobj_str();
+        bytes = StringToUTF8ByteArray(XmlizedString);
+        ShowLoading();
+        try
+        {
+            WebRequest req = WebRequest.Create(levelServerUrl + _FileName);
+            req.Method = "PUT";
+            using (Stream body = req.GetRequestStream())
+            {
+                body.Write(bytes, 0, bytes.Length);
+            }
+            req.GetResponse().Close();
+            Uploaddone = true;
+        }
+        catch (Exception e)
+        {
+            Debug.LogError("upload failed: " + e.Message);
+            UploadError = true;
+        }
     }
 
     private byte[] bytes;
@@ -372,6 +424,7 @@ public class LevelParser : MonoBehaviour
             }
 
             timedis = hou + ":" + min + ":" + Mathf.Floor(sec);
+            displaytimer.text = timedis;
         }
 
 
@@ -408,10 +461,10 @@ public class LevelParser : MonoBehaviour
                         //to parse the entire html document feel free to 
                         //adjust (probably stay under 300)
                         char[] cs = new char[80];
-                        reader.Read(cs, 0, cs.Length);
-                        foreach (char ch in cs)
+                        int count = reader.Read(cs, 0, cs.Length);
+                        for (int i = 0; i < count; i++)
                         {
-                            html += ch;
+                            html += cs[i];
                         }
                     }
                 }

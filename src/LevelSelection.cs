@@ -67,7 +67,7 @@ public class LevelSelection : MonoBehaviour
     public void OpenLevelSelection(int woldNumber)
     {
         Close();
-        LevelSelection.selectedWorld = woldNumber;
+        SelectWorld_BM.selectedWorld = woldNumber;
 
 
     }

@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class Pause_BikeMaster : MonoBehaviour
+{
+    public void Open()
+    {
+        gameObject.SetActive(true);
+        Time.timeScale = 0;
+    }
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class prevCreated : MonoBehaviour
+{
+    public static bool lvledit;
+    public static string overwriteLevelName;
+}
