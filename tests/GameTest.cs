@@ -1,4 +1,5 @@
 using System;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -20,11 +21,15 @@ public abstract class GameTest
         return go;
     }
 
-    /// <summary>Adds a component with its fields filled before Awake, as a scene loads it.</summary>
+    /// <summary>Adds a component with its fields filled before Awake, as a scene loads it (arrays empty, as serialized).</summary>
     protected static T Add<T>(string name, Action<T> fill = null, bool active = true, GameObject parent = null) where T : Component, new()
     {
         GameObject go = Obj(name, parent, false);
         T component = go.AddComponent<T>();
+        foreach (FieldInfo field in typeof(T).GetFields())
+        {
+            if (field.FieldType.IsArray && field.GetValue(component) == null) field.SetValue(component, Array.CreateInstance(field.FieldType.GetElementType(), 0));
+        }
         if (fill != null) fill(component);
         go.SetActive(active);
         return component;
@@ -45,7 +50,80 @@ public abstract class GameTest
             p.Lv_stars = Objs(3, "star");
             p.NextBtn = Obj("Next");
             p.RetryBtn = Obj("Retry");
-            p.HomeBtn = Obj("Home");
+            p.HomeBtn = Obj("HomeBtn");
+            p.canShare = Obj("Share").AddComponent<UnityEngine.UI.Toggle>();
         }, false);
+    }
+
+    protected LevelEditorController editor;
+
+    /// <summary>The level editor's scene (or the user levels' scene, by the loaded scene's name).</summary>
+    protected void EditorScene()
+    {
+        Add<StoreManager>("Store");
+        LevelComplte_BikeMaster complete = CompletePage();
+        Add<GameEffectsControler>("Effects", e => { e.particleSystems = Objs(1, "Particles"); e.EndParticleEffects = Objs(3, "EndEffect"); });
+        Add<MainView>("MainView", m => { m.editObjects = Obj("Edit", null, false); m.testRideObjects = Obj("TestRide"); m.publishedLevelsText = Obj("Published").AddComponent<UnityEngine.UI.Text>(); });
+        Add<RBike>("Bike");
+        editor = Add<LevelEditorController>("Editor", e =>
+        {
+            e.lvlCompleteScriptRef = complete;
+            e.lvlFialScriptRef = Add<LevelFail_BikeMaster>("LevelFail", f => f.textToShow = Obj("FailText").AddComponent<UnityEngine.UI.Text>(), false);
+            e.pauseScriptRef = Add<Pause_BikeMaster>("Pause", null, false);
+            e.publishScriptRef = Add<publishPop_BM>("Publish", p => p.codeText = Obj("Code").AddComponent<UnityEngine.UI.Text>(), false);
+            e.summaryTxts = new[] { Obj("Score").AddComponent<UnityEngine.UI.Text>(), Obj("Flips").AddComponent<UnityEngine.UI.Text>(), Obj("Total").AddComponent<UnityEngine.UI.Text>() };
+        });
+        Engine.Frame();
+    }
+
+    protected Menu_BikeMaster menu;
+    protected LevelSelection levelSelection;
+    protected LevelSelection_BikeMaster levels;
+    protected LevelButtonsCreator_BM buttons;
+    protected UpgradePage_BikeMaster upgrade;
+    protected SelectWorld_BM worldPage;
+    protected AllMenuController_BikeMaster menuController;
+
+    /// <summary>The main menu scene, after its first frame.</summary>
+    protected void MenuScene()
+    {
+        Add<StoreManager>("Store");
+        Add<AndroidCall>("AndroidCall");
+        Add<BackNavController>("BackNav");
+        menu = Add<Menu_BikeMaster>("Menu", null, false);
+        GameObject allLevels = Obj("All_Levels");
+        allLevels.AddComponent<Renderer>().sharedMaterials = new[] { new Material() };
+        allLevels.AddComponent<changeTexture>().worldTextures = new[] { new Texture2D(1, 1), new Texture2D(2, 2), new Texture2D(3, 3) };
+        Add<BS_Menu>("BS_Menu", b => b.All_Levels = allLevels);
+        levelSelection = Add<LevelSelection>("LevelSelection", l => { l.menuScriptRef = menu; l.Back = Obj("Back"); l.UnlockAllLevelsObj = Obj("UnlockAll"); });
+        buttons = Add<LevelButtonsCreator_BM>("LevelButtons", b =>
+        {
+            b._sprits = new Sprite[6];
+            b.lvlButtons = new LevelSObject[6];
+            for (int i = 0; i < 6; i++)
+            {
+                b._sprits[i] = new Sprite();
+                b.lvlButtons[i] = Add<LevelSObject>("Level" + i, s => { s.lvlNumber = s.gameObject.AddComponent<TextMesh>(); s.skin = s.gameObject.AddComponent<SpriteRenderer>(); });
+            }
+        }, false);
+        UpgradeController_BM upgradeController = Add<UpgradeController_BM>("UpgradeController");
+        upgrade = Add<UpgradePage_BikeMaster>("UpgradePage", u =>
+        {
+            u.set1 = Obj("Set1");
+            u.set2 = Obj("Set2", null, false);
+            u.bikeUpgradeEffect = Obj("UpgradeEffect", null, false);
+            u.upgradeCtrScriptRef = upgradeController;
+        });
+        levels = Add<LevelSelection_BikeMaster>("Levels", l =>
+        {
+            l.objs = new[] { levelSelection.gameObject, buttons.gameObject };
+            l.levelButtonsCreatorRef = buttons;
+            l.upgradeScriptRef = upgrade;
+            l.menuScriptRef = menu;
+        });
+        upgrade.lvlSelctionScript = levels;
+        worldPage = Add<SelectWorld_BM>("WorldSelection", w => { w.menuScriptRef = menu; w.lvlSelection = levels; });
+        menuController = Add<AllMenuController_BikeMaster>("AllMenu", a => { a.LoadingObj = Obj("Loading"); a.menuScriptRef = menu; a.userLevelsPage = Obj("UserLevels", null, false); });
+        Engine.Frame();
     }
 }

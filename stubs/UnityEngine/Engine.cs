@@ -12,7 +12,8 @@ namespace UnityEngine
 		internal class Invocation { public MonoBehaviour target; public string method; public float due; }
 		internal class Routine { public MonoBehaviour owner; public IEnumerator body; public int frame; public float due; }
 
-		public const float FrameTime = 0.02f;
+		/// <summary>A frame's time, a power of two so that frame times add up exactly.</summary>
+		public const float FrameTime = 1 / 64f;
 		internal static readonly List<GameObject> objects = new List<GameObject>();
 		internal static readonly List<Invocation> invokes = new List<Invocation>();
 		static readonly List<Routine> routines = new List<Routine>();
