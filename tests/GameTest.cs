@@ -1,4 +1,6 @@
 using System;
+using System.Net;
+using System.Net.Sockets;
 using System.Reflection;
 using UnityEngine;
 using Xunit;
@@ -53,6 +55,33 @@ public abstract class GameTest
             p.HomeBtn = Obj("HomeBtn");
             p.canShare = Obj("Share").AddComponent<UnityEngine.UI.Toggle>();
         }, false);
+    }
+
+    /// <summary>The level server stand-in, on a free port of this machine.</summary>
+    protected static readonly string ServerUrl = StartServer();
+
+    protected static string FreeUrl()
+    {
+        TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+        listener.Start();
+        int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+        listener.Stop();
+        return "http://localhost:" + port + "/";
+    }
+
+    static string StartServer()
+    {
+        string url = FreeUrl();
+        LevelServer.Start(url);
+        return url;
+    }
+
+    protected static LevelParser Parser(string url)
+    {
+        Obj("CountDowntimer").AddComponent<GUIText>();
+        LevelParser parser = Add<LevelParser>("LevelParser", l => { l.loadingscreen = Obj("Loading"); l.levelServerUrl = url; });
+        Engine.Frame();
+        return parser;
     }
 
     protected LevelEditorController editor;
