@@ -1,0 +1,253 @@
+using System;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+using Xunit;
+
+public class ComponentTests : GameTest
+{
+    [Fact]
+    public void AndroidCallKeepsTheDayReadsTheAdSwitchShowsAdsAndBuysNothing()
+    {
+        PlayerPrefs.SetString("AllDay", "/" + DateTime.Now.AddDays(-1).ToLongDateString());
+        Engine.AdSwitch = 1;
+        MenuScene();
+        AndroidCall call = AndroidCall.Instance;
+        Assert.EndsWith("/" + DateTime.Now.ToLongDateString(), PlayerPrefs.GetString("AllDay"));
+        Assert.False(AndroidCall.isNewDay());
+        call.StartAd();
+        Assert.Empty(Engine.AndroidCalls);
+
+        Engine.Run(0.5f);
+        Assert.Equal(1, call.KeyAd);
+        call.StartAd();
+        BS_Menu.Obj.ShowLevels();
+        levels.OpenUpgrade();
+        Assert.Equal(new[] { "getAdSwitch()", "getAdSwitch1()", "TableScreenAd(0)", "TableScreenAd(0)", "TableScreenAd(0)" }, Engine.AndroidCalls);
+
+        call.gameObject.SendMessage("SwitchPay", "0");
+        call.StartAd();
+        Assert.Equal(5, Engine.AndroidCalls.Count);
+        call.m_payCode = ItemId.item2;
+        call.mmHandle();
+        Assert.Equal("order_pay(<MM_PAY_CODE_2>)", Engine.AndroidCalls.Last());
+        Assert.Equal(1, PlayerPrefs.GetInt(StoreManager.LevelsData[0]));
+
+        Engine.PressKey(KeyCode.P);
+        Assert.False(PlayerPrefs.HasKey("AllDay"));
+    }
+
+    [Fact]
+    public void FreeCashIsClaimedOnceAndComesBackAfterADay()
+    {
+        PlayerPrefs.SetInt("IsGameInstalling", 1);
+        Menu_BikeMaster menu = Add<Menu_BikeMaster>("Menu", null, false);
+        SelectWorld_BM worlds = Add<SelectWorld_BM>("WorldSelection", null, false);
+        SelectMultiPlayerWorld page = Add<SelectMultiPlayerWorld>("MultiPlayer", m => { m.FreeCashText = Obj("Label", Obj("FreeCash")).AddComponent<Text>(); m.menuScriptRef = menu; m.selectWorldRef = worlds; });
+        Engine.Frame();
+        Assert.Equal("Claim", page.FreeCashText.text);
+
+        page.GetFreeCash();
+        page.GetFreeCash();
+        Assert.Equal(1, PlayerPrefs.GetInt("CurrentFreeCashGame"));
+        Assert.Equal("Free Cash", page.FreeCashText.text);
+        Assert.False(page.FreeCashText.transform.parent.gameObject.activeSelf);
+        PlayerPrefs.SetString("FreeCashAddedTime", DateTime.Now.AddHours(-25).ToString());
+        page.SetFreeCashProperties();
+        Assert.True(page.FreeCashText.transform.parent.gameObject.activeSelf);
+
+        page.SelectWorld(3);
+        Assert.Equal(3, SelectWorld_BM.selectedWorld);
+        page.OpenWoldSelection();
+        Assert.True(worlds.gameObject.activeSelf);
+        Assert.False(page.gameObject.activeSelf);
+        page.OpenMenu();
+        Engine.Frame();
+        Assert.True(menu.gameObject.activeSelf);
+    }
+
+    [Fact]
+    public void SettingsPageRegistersForTheBackKeyAndReturnsToTheMenu()
+    {
+        Add<BackNavController>("BackNav");
+        Menu_BikeMaster menu = Add<Menu_BikeMaster>("Menu", null, false);
+        Settings_BikeMaster settings = Add<Settings_BikeMaster>("Settings", s => s.menuScriptRef = menu, false);
+        settings.Open();
+        Assert.Equal("_Settings", BackNavController.pageNavigationStr);
+        Engine.PressKey(KeyCode.Escape);
+        Assert.False(settings.gameObject.activeSelf);
+        Assert.True(menu.gameObject.activeSelf);
+    }
+
+    static readonly string[] buttonNames = { "backSelLevel", "nextSelLevel", "prevSelLevel", "backSelTheme", "250Mts", "500Mts", "1000Mts", "enterNameSrart",
+        "iceTheme", "nightTheme", "skyTheme", "fantasyTheme", "desertTheme", "SetOptionBtn", "SettingsBtn", "AchivmentBtn", "LeaderboardBtn", "backSettingsPage" };
+
+    static void Press(string button)
+    {
+        Engine.Click(Array.IndexOf(buttonNames, button) * 100 + 50, 25);
+    }
+
+    static SelectLevelNew GuiMenus(out Menu_Vallavex panels, out Texture2D[] selected, out Texture2D[] reset)
+    {
+        for (int i = 0; i < buttonNames.Length; i++) Obj(buttonNames[i]).AddComponent<GUITexture>().pixelInset = new Rect(i * 100, 0, 90, 50);
+        panels = Add<Menu_Vallavex>("Menus", m => { m.menuPanel = Obj("MenuPanel"); m.levelSelectionPanel = Obj("LevelPanel"); m.optionsPanel = Obj("OptionsPanel"); m.settingsPanel = Obj("SettingsPanel"); });
+        Texture2D[] s = selected = new[] { new Texture2D(1, 1), new Texture2D(1, 1), new Texture2D(1, 1) };
+        Texture2D[] r = reset = new[] { new Texture2D(1, 1), new Texture2D(1, 1), new Texture2D(1, 1) };
+        Add<SelectLevelTheme>("Theme", t => { t.selectedTex = s; t.resetTex = r; });
+        Add<SettingsBtns>("SettingsBtns");
+        Add<SettingsPageNew>("SettingsPage");
+        SelectLevelNew levels = Add<SelectLevelNew>("SelectLevel", l =>
+        {
+            l.allLevelsIn = Obj("AllLevelsIn");
+            GUITexture[] dots = Enumerable.Range(1, 5).Select(i => Obj("dot" + i).AddComponent<GUITexture>()).ToArray();
+            l.dots1 = dots[0]; l.dots2 = dots[1]; l.dots3 = dots[2]; l.dots4 = dots[3]; l.dots5 = dots[4];
+        });
+        Menu_Vallavex.InOptionsActive = false;
+        Engine.Frame();
+        return levels;
+    }
+
+    [Fact]
+    public void LevelPagesMoveTheStripAndLightOneDot()
+    {
+        SelectLevelNew levels = GuiMenus(out Menu_Vallavex panels, out _, out _);
+        Assert.Equal(new Vector3(0.01f, 0.014f, 1), levels.dots1.transform.localScale);
+        Press("nextSelLevel");
+        Assert.Equal(2, levels.movingLevels);
+        Assert.Equal(0, levels.dots1.transform.localScale.x);
+        Assert.Equal(0.01f, levels.dots2.transform.localScale.x);
+        Assert.Equal(0.39f, levels.allLevelsIn.transform.localPosition.x);
+        for (int i = 0; i < 4; i++) Press("nextSelLevel");
+        Assert.Equal(5, levels.movingLevels);
+        Assert.Equal(-2.58f, levels.allLevelsIn.transform.localPosition.x);
+        Press("prevSelLevel");
+        Assert.Equal(4, levels.movingLevels);
+        Assert.Equal(0, levels.dots5.transform.localScale.x);
+        Assert.Equal(-1.612f, levels.allLevelsIn.transform.localPosition.x);
+
+        panels.levelSelectionPanel.transform.localPosition = Vector3.zero;
+        panels.menuPanel.transform.localPosition = new Vector3(0, -1, 0);
+        Press("backSelLevel");
+        Assert.Equal(0, panels.menuPanel.transform.localPosition.y);
+        Assert.Equal(-1, panels.levelSelectionPanel.transform.localPosition.y);
+    }
+
+    [Fact]
+    public void DistanceButtonsKeepOneSelectedAndSettingsButtonsMovePanels()
+    {
+        GuiMenus(out Menu_Vallavex panels, out Texture2D[] selected, out Texture2D[] reset);
+        Press("500Mts");
+        Assert.Same(selected[1], GameObject.Find("500Mts").GetComponent<GUITexture>().texture);
+        Press("1000Mts");
+        Assert.Same(selected[2], GameObject.Find("1000Mts").GetComponent<GUITexture>().texture);
+        Assert.Same(reset[1], GameObject.Find("500Mts").GetComponent<GUITexture>().texture);
+        Assert.Same(reset[0], GameObject.Find("250Mts").GetComponent<GUITexture>().texture);
+
+        Press("SettingsBtn");
+        Assert.Equal(0, panels.settingsPanel.transform.localPosition.y);
+        Menu_Vallavex.OptionsUp();
+        Press("SettingsBtn");
+        Assert.False(Menu_Vallavex.InOptionsActive);
+        Assert.Equal(-1, panels.optionsPanel.transform.localPosition.y);
+        Assert.Equal(0, panels.settingsPanel.transform.localPosition.y);
+        Press("backSettingsPage");
+        Assert.True(Menu_Vallavex.InOptionsActive);
+        Assert.Equal(0, panels.optionsPanel.transform.localPosition.y);
+        Assert.Equal(-1, panels.settingsPanel.transform.localPosition.y);
+        panels.menuPanel.transform.localPosition = new Vector3(0, -1, 0);
+        Press("SetOptionBtn");
+        Assert.Equal(0, panels.menuPanel.transform.localPosition.y);
+        Assert.Equal(-1, panels.optionsPanel.transform.localPosition.y);
+    }
+
+    [Fact]
+    public void FirstKeeperKeepsItsObjectsAcrossLoadsAndLaterCopiesDestroyTheirs()
+    {
+        GameObject music = Obj("Music");
+        Add<dasdadad>("Keeper", d => d.DontDestroyObjects = new[] { music });
+        GameObject copy = Obj("Music");
+        Add<dasdadad>("Keeper", d => d.DontDestroyObjects = new[] { copy });
+        Assert.False(copy);
+        SceneManager.LoadSceneAsync("InGameNew");
+        Engine.Frame();
+        Assert.True(music);
+        Assert.Null(GameObject.Find("Keeper"));
+    }
+
+    [Fact]
+    public void RenderQueuesGoOnTheRenderersMaterials()
+    {
+        Material[] materials = { new Material(), new Material() };
+        GameObject go = Obj("Water", null, false);
+        go.AddComponent<Renderer>().sharedMaterials = materials;
+        SetRenderQueue queues = go.AddComponent<SetRenderQueue>();
+        queues.queue = 2500;
+        queues.queues = new[] { 3000, 3100, 3200 };
+        go.SetActive(true);
+        Engine.Frame();
+        Assert.Equal(new[] { 3000, 3100 }, materials.Select(m => m.renderQueue));
+
+        Material single = new Material();
+        Add<SetRenderQueue>("Glass", q => q.gameObject.AddComponent<Renderer>().sharedMaterials = new[] { single });
+        Engine.Frame();
+        Assert.Equal(1, single.renderQueue);
+    }
+
+    [Fact]
+    public void TextKeyFallsBackToTheObjectNameAndTheFontSizeIsKept()
+    {
+        setLanguageText named = Add<setLanguageText>("PlayBtn", t => t.gameObject.AddComponent<Text>().fontSize = 24);
+        setLanguageText keyed = Add<setLanguageText>("Other", t => { t.txtAttribute = "Play"; t.gameObject.AddComponent<TextMesh>().fontSize = 12; });
+        Engine.Run(0.5f);
+        Assert.Equal("PlayBtn", named.txtAttribute);
+        Assert.Equal("Play", keyed.txtAttribute);
+        Assert.Equal(24, named.GetComponent<Text>().fontSize);
+        Assert.Equal(12, keyed.GetComponent<TextMesh>().fontSize);
+    }
+
+    [Fact]
+    public void PhotoIsShownFromTheCaptureWhichIsThenReset()
+    {
+        Add<capture>("Capture");
+        byte[] png = new byte[24];
+        new byte[] { 137, 80, 78, 71, 13, 10, 26, 10, 0, 0, 0, 13, 73, 72, 68, 82, 0, 0, 2, 128, 0, 0, 1, 104 }.CopyTo(png, 0);
+        capture.Photosarray.Add(png);
+        showphotos photos = Add<showphotos>("Photos", p => p.Image[0] = Obj("Photo").AddComponent<Image>());
+        photos.ShowImage();
+        Sprite sprite = photos.Image[0].overrideSprite;
+        Assert.Equal(640, sprite.texture.width);
+        Assert.Equal(360, sprite.texture.height);
+        Assert.Equal(new Rect(0, 0, Screen.width / 2, Screen.height / 2), sprite.rect);
+        Assert.Empty(capture.Photosarray);
+    }
+
+    [Fact]
+    public void SimplemoveMovesAlongItsAxisInLocalSpace()
+    {
+        Simplemove move = Add<Simplemove>("Mover", m => { m.Axisname = "y"; m.Valuetomove = 5; }, true, Obj("Parent"));
+        move.transform.parent.position = new Vector3(10, 10, 0);
+        move.Startnow();
+        Assert.Equal(new Vector3(10, 15, 0), move.transform.position);
+    }
+
+    [Fact]
+    public void EditorSoundsPlayOnceOrLoopAndStop()
+    {
+        AudioClip[] clips = { new AudioClip(), new AudioClip() };
+        Leveleditorsound sounds = Add<Leveleditorsound>("EditorSound", s => { s.gameObject.AddComponent<AudioSource>(); s.Sounds = clips; });
+        AudioSource source = sounds.GetComponent<AudioSource>();
+        sounds.gameObject.SendMessage("Checksound", 1);
+        Assert.Same(clips[1], source.played[0]);
+        Assert.False(source.loop);
+        Engine.Run(0.5f);
+        Assert.False(source.isPlaying);
+
+        sounds.gameObject.SendMessage("Checksoundloop", 0);
+        Assert.Same(clips[0], source.clip);
+        Assert.True(source.loop);
+        Assert.True(source.isPlaying);
+        sounds.gameObject.SendMessage("Stopsound");
+        Assert.False(source.isPlaying);
+    }
+}
