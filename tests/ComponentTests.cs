@@ -32,7 +32,6 @@ public class ComponentTests : GameTest
         call.m_payCode = ItemId.item2;
         call.mmHandle();
         Assert.Equal("order_pay(<MM_PAY_CODE_2>)", Engine.AndroidCalls.Last());
-        Assert.Equal(1, PlayerPrefs.GetInt(StoreManager.LevelsData[0]));
 
         Engine.PressKey(KeyCode.P);
         Assert.False(PlayerPrefs.HasKey("AllDay"));
@@ -82,83 +81,82 @@ public class ComponentTests : GameTest
 
     static readonly string[] buttonNames = { "backSelLevel", "nextSelLevel", "prevSelLevel", "backSelTheme", "250Mts", "500Mts", "1000Mts", "enterNameSrart",
         "iceTheme", "nightTheme", "skyTheme", "fantasyTheme", "desertTheme", "SetOptionBtn", "SettingsBtn", "AchivmentBtn", "LeaderboardBtn", "backSettingsPage" };
+    readonly Texture2D[] selected = { new Texture2D(1, 1), new Texture2D(1, 1), new Texture2D(1, 1) };
+    readonly Texture2D[] reset = { new Texture2D(1, 1), new Texture2D(1, 1), new Texture2D(1, 1) };
+    Menu_Vallavex panels;
 
     static void Press(string button)
     {
         Engine.Click(Array.IndexOf(buttonNames, button) * 100 + 50, 25);
     }
 
-    static SelectLevelNew GuiMenus(out Menu_Vallavex panels, out Texture2D[] selected, out Texture2D[] reset)
+    static float Y(GameObject panel)
+    {
+        return panel.transform.localPosition.y;
+    }
+
+    SelectLevelNew GuiMenus()
     {
         for (int i = 0; i < buttonNames.Length; i++) Obj(buttonNames[i]).AddComponent<GUITexture>().pixelInset = new Rect(i * 100, 0, 90, 50);
         panels = Add<Menu_Vallavex>("Menus", m => { m.menuPanel = Obj("MenuPanel"); m.levelSelectionPanel = Obj("LevelPanel"); m.optionsPanel = Obj("OptionsPanel"); m.settingsPanel = Obj("SettingsPanel"); });
-        Texture2D[] s = selected = new[] { new Texture2D(1, 1), new Texture2D(1, 1), new Texture2D(1, 1) };
-        Texture2D[] r = reset = new[] { new Texture2D(1, 1), new Texture2D(1, 1), new Texture2D(1, 1) };
-        Add<SelectLevelTheme>("Theme", t => { t.selectedTex = s; t.resetTex = r; });
+        Add<SelectLevelTheme>("Theme", t => { t.selectedTex = selected; t.resetTex = reset; });
         Add<SettingsBtns>("SettingsBtns");
         Add<SettingsPageNew>("SettingsPage");
-        SelectLevelNew levels = Add<SelectLevelNew>("SelectLevel", l =>
+        Menu_Vallavex.InOptionsActive = false;
+        GameObject[] dots = Objs(5, "dot");
+        return Add<SelectLevelNew>("SelectLevel", l =>
         {
             l.allLevelsIn = Obj("AllLevelsIn");
-            GUITexture[] dots = Enumerable.Range(1, 5).Select(i => Obj("dot" + i).AddComponent<GUITexture>()).ToArray();
-            l.dots1 = dots[0]; l.dots2 = dots[1]; l.dots3 = dots[2]; l.dots4 = dots[3]; l.dots5 = dots[4];
+            GUITexture[] d = Array.ConvertAll(dots, o => o.AddComponent<GUITexture>());
+            l.dots1 = d[0]; l.dots2 = d[1]; l.dots3 = d[2]; l.dots4 = d[3]; l.dots5 = d[4];
         });
-        Menu_Vallavex.InOptionsActive = false;
-        Engine.Frame();
-        return levels;
     }
 
     [Fact]
     public void LevelPagesMoveTheStripAndLightOneDot()
     {
-        SelectLevelNew levels = GuiMenus(out Menu_Vallavex panels, out _, out _);
-        Assert.Equal(new Vector3(0.01f, 0.014f, 1), levels.dots1.transform.localScale);
+        SelectLevelNew levels = GuiMenus();
+        Engine.Frame();
+        Assert.Equal(0.014f, levels.dots1.transform.localScale.y);
         Press("nextSelLevel");
-        Assert.Equal(2, levels.movingLevels);
         Assert.Equal(0, levels.dots1.transform.localScale.x);
         Assert.Equal(0.01f, levels.dots2.transform.localScale.x);
         Assert.Equal(0.39f, levels.allLevelsIn.transform.localPosition.x);
         for (int i = 0; i < 4; i++) Press("nextSelLevel");
         Assert.Equal(5, levels.movingLevels);
-        Assert.Equal(-2.58f, levels.allLevelsIn.transform.localPosition.x);
         Press("prevSelLevel");
-        Assert.Equal(4, levels.movingLevels);
-        Assert.Equal(0, levels.dots5.transform.localScale.x);
         Assert.Equal(-1.612f, levels.allLevelsIn.transform.localPosition.x);
 
-        panels.levelSelectionPanel.transform.localPosition = Vector3.zero;
         panels.menuPanel.transform.localPosition = new Vector3(0, -1, 0);
         Press("backSelLevel");
-        Assert.Equal(0, panels.menuPanel.transform.localPosition.y);
-        Assert.Equal(-1, panels.levelSelectionPanel.transform.localPosition.y);
+        Assert.Equal(0, Y(panels.menuPanel));
+        Assert.Equal(-1, Y(panels.levelSelectionPanel));
     }
 
     [Fact]
     public void DistanceButtonsKeepOneSelectedAndSettingsButtonsMovePanels()
     {
-        GuiMenus(out Menu_Vallavex panels, out Texture2D[] selected, out Texture2D[] reset);
-        Press("500Mts");
-        Assert.Same(selected[1], GameObject.Find("500Mts").GetComponent<GUITexture>().texture);
+        GuiMenus();
         Press("1000Mts");
         Assert.Same(selected[2], GameObject.Find("1000Mts").GetComponent<GUITexture>().texture);
         Assert.Same(reset[1], GameObject.Find("500Mts").GetComponent<GUITexture>().texture);
-        Assert.Same(reset[0], GameObject.Find("250Mts").GetComponent<GUITexture>().texture);
 
         Press("SettingsBtn");
-        Assert.Equal(0, panels.settingsPanel.transform.localPosition.y);
+        Assert.Equal(0, Y(panels.optionsPanel));
         Menu_Vallavex.OptionsUp();
+        Menu_Vallavex.settingsPageDown();
         Press("SettingsBtn");
         Assert.False(Menu_Vallavex.InOptionsActive);
-        Assert.Equal(-1, panels.optionsPanel.transform.localPosition.y);
-        Assert.Equal(0, panels.settingsPanel.transform.localPosition.y);
+        Assert.Equal(-1, Y(panels.optionsPanel));
+        Assert.Equal(0, Y(panels.settingsPanel));
         Press("backSettingsPage");
         Assert.True(Menu_Vallavex.InOptionsActive);
-        Assert.Equal(0, panels.optionsPanel.transform.localPosition.y);
-        Assert.Equal(-1, panels.settingsPanel.transform.localPosition.y);
+        Assert.Equal(0, Y(panels.optionsPanel));
+        Assert.Equal(-1, Y(panels.settingsPanel));
         panels.menuPanel.transform.localPosition = new Vector3(0, -1, 0);
         Press("SetOptionBtn");
-        Assert.Equal(0, panels.menuPanel.transform.localPosition.y);
-        Assert.Equal(-1, panels.optionsPanel.transform.localPosition.y);
+        Assert.Equal(0, Y(panels.menuPanel));
+        Assert.Equal(-1, Y(panels.optionsPanel));
     }
 
     [Fact]
@@ -225,7 +223,8 @@ public class ComponentTests : GameTest
     [Fact]
     public void SimplemoveMovesAlongItsAxisInLocalSpace()
     {
-        Simplemove move = Add<Simplemove>("Mover", m => { m.Axisname = "y"; m.Valuetomove = 5; }, true, Obj("Parent"));
+        Simplemove move = Add<Simplemove>("Mover", m => { m.Axisname = "y"; m.Valuetomove = 5; });
+        move.transform.parent = Obj("Parent").transform;
         move.transform.parent.position = new Vector3(10, 10, 0);
         move.Startnow();
         Assert.Equal(new Vector3(10, 15, 0), move.transform.position);

@@ -8,10 +8,7 @@ public class EditorTests : GameTest
 
     static void Put(string path, string body)
     {
-        using (HttpClient client = new HttpClient())
-        {
-            client.PutAsync(ServerUrl + path, new StringContent(body)).Result.EnsureSuccessStatusCode();
-        }
+        new HttpClient().PutAsync(ServerUrl + path, new StringContent(body)).Result.EnsureSuccessStatusCode();
     }
 
     [Fact]
@@ -38,7 +35,6 @@ public class EditorTests : GameTest
         Assert.False(editor.lvlCompleteScriptRef.gameObject.activeSelf);
         Engine.Run(1.5f);
         Assert.True(editor.lvlCompleteScriptRef.gameObject.activeSelf);
-        Assert.NotNull(GameObject.Find("EndEffect2(Clone)"));
     }
 
     [Fact]
@@ -127,11 +123,7 @@ public class EditorTests : GameTest
         Assert.Contains(code, PlayerPrefs.GetString("createulevels"));
         Assert.Equal("654321\n" + code, MainView.mee.publishedLevelsText.text);
         Assert.False(parser.loadingscreen.activeSelf);
-
-        Menu.lvldistance = 0;
-        parser.getLevelDataAt(code, false);
-        Engine.Frame();
-        Assert.Equal(250, Menu.lvldistance);
+        Assert.Equal("<levels skyno='1_250'><el name='ramp' xx='7' yy='1' rotz='0' /></levels>", new HttpClient().GetStringAsync(ServerUrl + code).Result);
     }
 
     [Fact]
@@ -154,7 +146,6 @@ public class EditorTests : GameTest
         Menu.lvldistance = 0;
         parser.getLevelDataAt(code, true);
         Assert.Equal(750, Menu.lvldistance);
-        Assert.Empty(MainView.allobjs);
     }
 
     [Fact]

@@ -1,8 +1,7 @@
-using System;
 using System.Net;
 using System.Net.Sockets;
-using System.Reflection;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -23,21 +22,12 @@ public abstract class GameTest
         return go;
     }
 
-    /// <summary>Adds a component with its fields filled before Awake, as a scene loads it (arrays empty, as serialized).</summary>
-    protected static T Add<T>(string name, Action<T> fill = null, bool active = true, GameObject parent = null) where T : Component, new()
+    protected static T Add<T>(string name, System.Action<T> fill = null, bool active = true) where T : Component, new()
     {
-        GameObject go = Obj(name, parent, false);
-        T component = go.AddComponent<T>();
-        foreach (FieldInfo field in typeof(T).GetFields())
-        {
-            if (field.FieldType.IsArray && field.GetValue(component) == null) field.SetValue(component, Array.CreateInstance(field.FieldType.GetElementType(), 0));
-        }
-        if (fill != null) fill(component);
-        go.SetActive(active);
-        return component;
+        return Engine.Create(name, fill, active);
     }
 
-    protected static GameObject[] Objs(int count, string name = "obj")
+    protected static GameObject[] Objs(int count, string name)
     {
         GameObject[] objs = new GameObject[count];
         for (int i = 0; i < count; i++) objs[i] = Obj(name + i);
@@ -53,7 +43,7 @@ public abstract class GameTest
             p.NextBtn = Obj("Next");
             p.RetryBtn = Obj("Retry");
             p.HomeBtn = Obj("HomeBtn");
-            p.canShare = Obj("Share").AddComponent<UnityEngine.UI.Toggle>();
+            p.canShare = Obj("Share").AddComponent<Toggle>();
         }, false);
     }
 
@@ -92,15 +82,15 @@ public abstract class GameTest
         Add<StoreManager>("Store");
         LevelComplte_BikeMaster complete = CompletePage();
         Add<GameEffectsControler>("Effects", e => { e.particleSystems = Objs(1, "Particles"); e.EndParticleEffects = Objs(3, "EndEffect"); });
-        Add<MainView>("MainView", m => { m.editObjects = Obj("Edit", null, false); m.testRideObjects = Obj("TestRide"); m.publishedLevelsText = Obj("Published").AddComponent<UnityEngine.UI.Text>(); });
+        Add<MainView>("MainView", m => { m.editObjects = Obj("Edit", null, false); m.testRideObjects = Obj("TestRide"); m.publishedLevelsText = Obj("Published").AddComponent<Text>(); });
         Add<RBike>("Bike");
         editor = Add<LevelEditorController>("Editor", e =>
         {
             e.lvlCompleteScriptRef = complete;
-            e.lvlFialScriptRef = Add<LevelFail_BikeMaster>("LevelFail", f => f.textToShow = Obj("FailText").AddComponent<UnityEngine.UI.Text>(), false);
+            e.lvlFialScriptRef = Add<LevelFail_BikeMaster>("LevelFail", f => f.textToShow = Obj("FailText").AddComponent<Text>(), false);
             e.pauseScriptRef = Add<Pause_BikeMaster>("Pause", null, false);
-            e.publishScriptRef = Add<publishPop_BM>("Publish", p => p.codeText = Obj("Code").AddComponent<UnityEngine.UI.Text>(), false);
-            e.summaryTxts = new[] { Obj("Score").AddComponent<UnityEngine.UI.Text>(), Obj("Flips").AddComponent<UnityEngine.UI.Text>(), Obj("Total").AddComponent<UnityEngine.UI.Text>() };
+            e.publishScriptRef = Add<publishPop_BM>("Publish", p => p.codeText = Obj("Code").AddComponent<Text>(), false);
+            e.summaryTxts = System.Array.ConvertAll(Objs(3, "Summary"), o => o.AddComponent<Text>());
         });
         Engine.Frame();
     }
@@ -148,9 +138,7 @@ public abstract class GameTest
             l.objs = new[] { levelSelection.gameObject, buttons.gameObject };
             l.levelButtonsCreatorRef = buttons;
             l.upgradeScriptRef = upgrade;
-            l.menuScriptRef = menu;
         });
-        upgrade.lvlSelctionScript = levels;
         worldPage = Add<SelectWorld_BM>("WorldSelection", w => { w.menuScriptRef = menu; w.lvlSelection = levels; });
         menuController = Add<AllMenuController_BikeMaster>("AllMenu", a => { a.LoadingObj = Obj("Loading"); a.menuScriptRef = menu; a.userLevelsPage = Obj("UserLevels", null, false); });
         Engine.Frame();

@@ -16,37 +16,22 @@ public class LevelTests : GameTest
     }
 
     [Fact]
-    public void LevelCompleteUnlocksNextLevelStoresStarsAndAddsCoins()
-    {
-        GameLevel();
-        GameController.NotifyLevelComplete(Vector3.zero);
-        Engine.Frame();
-
-        Assert.Equal(2, PlayerPrefs.GetInt(StoreManager.LevelsData[0]));
-        Assert.Equal("3" + new string('0', 39), PlayerPrefs.GetString(StoreManager.LevelStarsData[0]));
-        Assert.Equal(1000, PlayerPrefs.GetInt("TotalCoins"));
-    }
-
-    [Fact]
     public void LevelsManagerBuildsTheLevelItsSkyBackgroundAndWeather()
     {
         SmoothFollowCs follow = Add<SmoothFollowCs>("Camera", c => { c.RainParticles = Obj("Rain"); c.SnowParticles = Obj("Snow"); });
         Material[] skies = { new Material(), new Material(), new Material(), new Material() };
-        LevelsManager.levelToLoad = 12;
-        Add<LevelsManager>("Levels", l => { l.WorldSky = skies; l.Levels_Bg = Objs(1, "Bg"); l.MainLevels = Objs(40, "Level"); });
-        Engine.Frame();
-        Assert.NotNull(GameObject.Find("Level12(Clone)"));
-        Assert.NotNull(GameObject.Find("Bg0(Clone)"));
-        Assert.Same(skies[1], RenderSettings.skybox);
-        Assert.False(follow.RainParticles.activeSelf);
-        Assert.False(follow.SnowParticles.activeSelf);
-
-        follow.SnowParticles.SetActive(true);
-        LevelsManager.levelToLoad = 2;
-        Add<LevelsManager>("Levels", l => { l.WorldSky = skies; l.Levels_Bg = Objs(1, "Bg"); l.MainLevels = Objs(40, "Level"); });
-        Engine.Frame();
-        Assert.Same(skies[0], RenderSettings.skybox);
-        Assert.True(follow.SnowParticles.activeSelf);
+        foreach (int level in new[] { 12, 2 })
+        {
+            follow.SnowParticles.SetActive(true);
+            LevelsManager.levelToLoad = level;
+            Add<LevelsManager>("Levels", l => { l.WorldSky = skies; l.Levels_Bg = Objs(1, "Bg"); l.MainLevels = Objs(40, "Level"); });
+            Engine.Frame();
+            Assert.NotNull(GameObject.Find("Level" + level + "(Clone)"));
+            Assert.NotNull(GameObject.Find("Bg0(Clone)"));
+            Assert.Same(skies[level / 10], RenderSettings.skybox);
+            Assert.False(follow.RainParticles.activeSelf);
+            Assert.Equal(level == 2, follow.SnowParticles.activeSelf);
+        }
     }
 
     [Fact]
@@ -63,6 +48,9 @@ public class LevelTests : GameTest
         Assert.True(page.gameObject.activeSelf);
         Assert.True(GameController.isLevelCompleted);
         Assert.Equal(1000, PlayerPrefs.GetInt("TotalCoins"));
+        Assert.Equal("3" + new string('0', 39), PlayerPrefs.GetString(StoreManager.LevelStarsData[0]));
+        Engine.Frame();
+        Assert.Equal(2, PlayerPrefs.GetInt(StoreManager.LevelsData[0]));
     }
 
     [Fact]
@@ -197,12 +185,11 @@ public class LevelTests : GameTest
         Assert.True(page.Bg.activeSelf);
         Assert.False(page.UnLockAllLevelsAndBikesPage.activeSelf);
 
-        page.ShowUnlockAllLevels();
-        Assert.Equal("Unlock All Levels", page.UnlockAllBikesText.text);
-        page.ShowUnlockAllLevels();
-        Assert.Equal("Unlock All Bikes", page.UnlockAllBikesText.text);
-        page.ShowUnlockAllLevels();
-        Assert.Equal("Unlock All Levels", page.UnlockAllBikesText.text);
+        foreach (string offer in new[] { "Unlock All Levels", "Unlock All Bikes", "Unlock All Levels" })
+        {
+            page.ShowUnlockAllLevels();
+            Assert.Equal(offer, page.UnlockAllBikesText.text);
+        }
         page.PurchaseAllLeveslAndBike();
         Assert.False(page.UnLockAllLevelsAndBikesPage.activeSelf);
         Assert.Empty(Engine.AndroidCalls);

@@ -4,18 +4,13 @@ using Xunit;
 public class MenuTests : GameTest
 {
     [Fact]
-    public void MenuSceneHidesLoadingAndOpensTheMenu()
+    public void MenuSceneOpensTheMenuOrThePageNextLevelAndContinueUserLevelAskFor()
     {
-        AllMenuController_BikeMaster.startwithPage = 0;
         MenuScene();
         Assert.False(menuController.LoadingObj.activeSelf);
         Assert.True(menu.gameObject.activeSelf);
         Assert.False(levelSelection.gameObject.activeSelf);
-    }
 
-    [Fact]
-    public void NextLevelAndContinueUserLevelReopenTheMenuSceneOnTheirPage()
-    {
         CompletePage().NextLevel();
         Engine.Frame();
         Assert.Equal("MainMenu", Application.loadedLevelName);

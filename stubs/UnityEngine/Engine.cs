@@ -1,9 +1,11 @@
 // Stand-in of the Unity player loop: the host's part. It runs frames (pending Starts, Updates, due
 // Invokes and coroutines, then the scene load asked for), presses keys, clicks, sets the Android
 // activity's answers and resets everything between runs.
+using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 
 namespace UnityEngine
 {
@@ -100,6 +102,24 @@ namespace UnityEngine
 			Scene = sceneToLoad;
 			sceneToLoad = null;
 			foreach (GameObject go in objects.Where(go => go.transform.parent == null && !go.kept).ToArray()) Object.Destroy(go);
+		}
+
+		/// <summary>
+		/// Adds a component on a new object as a scene loads it: its fields are filled (public arrays empty,
+		/// as serialized) before Awake and OnEnable.
+		/// </summary>
+		public static T Create<T>(string name, Action<T> fill = null, bool active = true) where T : Component, new()
+		{
+			GameObject go = new GameObject(name);
+			go.SetActive(false);
+			T component = go.AddComponent<T>();
+			foreach (FieldInfo field in typeof(T).GetFields())
+			{
+				if (field.FieldType.IsArray && field.GetValue(component) == null) field.SetValue(component, Array.CreateInstance(field.FieldType.GetElementType(), 0));
+			}
+			if (fill != null) fill(component);
+			go.SetActive(active);
+			return component;
 		}
 
 		/// <summary>Runs the frames of the given time.</summary>
