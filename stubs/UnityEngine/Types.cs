@@ -33,7 +33,6 @@ namespace UnityEngine
 
 	public struct Color
 	{
-		public float r, g, b, a;
 	}
 
 	public struct Rect
