@@ -21,6 +21,7 @@ public class AllMenuController_BikeMaster : MonoBehaviour
         }
         else
         {
+            BS_Menu.Obj.ShowMenu();
             menuScriptRef.Open(0f);
         }
         startwithPage = 0;

@@ -102,8 +102,9 @@ public abstract class GameTest
     protected UpgradePage_BikeMaster upgrade;
     protected SelectWorld_BM worldPage;
     protected AllMenuController_BikeMaster menuController;
+    protected selectingWorld[] tiles;
 
-    /// <summary>The main menu scene, after its first frame.</summary>
+    /// <summary>The main menu scene, after its first frame; the world tiles start before the menu opens.</summary>
     protected void MenuScene()
     {
         Add<StoreManager>("Store");
@@ -113,7 +114,15 @@ public abstract class GameTest
         GameObject allLevels = Obj("All_Levels");
         allLevels.AddComponent<Renderer>().sharedMaterials = new[] { new Material() };
         allLevels.AddComponent<changeTexture>().worldTextures = new[] { new Texture2D(1, 1), new Texture2D(2, 2), new Texture2D(3, 3) };
-        Add<BS_Menu>("BS_Menu", b => b.All_Levels = allLevels);
+        tiles = new selectingWorld[3];
+        for (int i = 0; i < 3; i++)
+        {
+            GameObject tile = Obj("World_" + (i + 1));
+            Obj("Lock_N_Unlock", tile);
+            tiles[i] = tile.AddComponent<selectingWorld>();
+            tiles[i].Star_text = Obj("Stars", tile).AddComponent<TextMesh>();
+        }
+        Add<BS_Menu>("BS_Menu", b => { b.All_Levels = allLevels; b.worlds = tiles; });
         levelSelection = Add<LevelSelection>("LevelSelection", l => { l.menuScriptRef = menu; l.Back = Obj("Back"); l.UnlockAllLevelsObj = Obj("UnlockAll"); });
         buttons = Add<LevelButtonsCreator_BM>("LevelButtons", b =>
         {

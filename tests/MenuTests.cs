@@ -29,31 +29,23 @@ public class MenuTests : GameTest
     [Fact]
     public void WorldTilesShowStarsFollowUnlocksAndOpenTheClickedWorld()
     {
+        SelectWorld_BM.selectedWorld = 1;
         MenuScene();
-        selectingWorld[] tiles = new selectingWorld[3];
-        for (int i = 0; i < 3; i++)
-        {
-            GameObject tile = Obj("World_" + (i + 1));
-            Obj("Lock_N_Unlock", tile);
-            tiles[i] = tile.AddComponent<selectingWorld>();
-            tiles[i].Star_text = Obj("Stars", tile).AddComponent<TextMesh>();
-        }
-        BS_Menu.Obj.worlds = tiles;
-        PlayerPrefs.SetString(StoreManager.LevelStarsData[0], new string('3', 10) + new string('0', 30));
-        Engine.Frame();
-        BS_Menu.Obj.ShowMenu();
-
-        Assert.Equal("30/45", tiles[0].Star_text.text);
-        Assert.Equal("0/45", tiles[1].Star_text.text);
-        Assert.Equal("Unlock with \n60 Stars", tiles[2].Star_text.text);
-        Assert.False(tiles[1].transform.Find("Lock_N_Unlock").gameObject.activeSelf);
+        Assert.Equal("0/45", tiles[0].Star_text.text);
+        Assert.Equal("Unlock with \n30 Stars", tiles[1].Star_text.text);
+        Assert.True(tiles[2].isLocked);
         Assert.True(tiles[2].transform.Find("Lock_N_Unlock").gameObject.activeSelf);
-
         tiles[2].gameObject.SendMessage("OnMouseDown");
         tiles[2].gameObject.SendMessage("OnMouseUp");
         Engine.Run(0.3f);
         Assert.False(levelSelection.gameObject.activeSelf);
+        Assert.Equal(1, SelectWorld_BM.selectedWorld);
 
+        PlayerPrefs.SetString(StoreManager.LevelStarsData[0], new string('3', 10) + new string('0', 30));
+        levelSelection.OpenMenu();
+        Assert.Equal("30/45", tiles[0].Star_text.text);
+        Assert.Equal("0/45", tiles[1].Star_text.text);
+        Assert.False(tiles[1].transform.Find("Lock_N_Unlock").gameObject.activeSelf);
         tiles[1].gameObject.SendMessage("OnMouseDown");
         tiles[1].gameObject.SendMessage("OnMouseUp");
         Engine.Run(0.3f);
