@@ -19,6 +19,7 @@ public class BackNavController : MonoBehaviour
     {
         Instance = this;
         pageNavigationStr = "";
+        backfunctionEvent = null;
     }
 
     public void Checklist(GameObject page)

@@ -190,6 +190,7 @@ public class LevelComplte_BikeMaster : MonoBehaviour
 	public void UpdatePageStatus()
 	{
 		Debug.Log("-- UpdatePageStatus "+BackNavController.pageNavigationStr);
+		BackNavController.backfunctionEvent -= checkBack;
 		BackNavController.backfunctionEvent +=checkBack;
 		if(!BackNavController.pageNavigationStr.Contains(""+this.name))
 		{
@@ -246,10 +247,10 @@ public class LevelComplte_BikeMaster : MonoBehaviour
             if (tempVal < 2)
             {
                 ResultVAl1[LevelsManager.levelToLoad] = '2';
-                for (int counter0 = 0; counter0 < 2; counter0++)
-                {
-                    Lv_stars[counter0].SetActive(true);
-                }
+            }
+            for (int counter0 = 0; counter0 < 2; counter0++)
+            {
+                Lv_stars[counter0].SetActive(true);
             }
 
 

@@ -67,7 +67,7 @@ public class LevelParser : MonoBehaviour
 		
 		
 		loadingscreen.gameObject.SetActive (false);
-
+		if (!local) return;
     }
 
     print("InterNet..?" + Application.internetReachability);
@@ -412,7 +412,7 @@ public class LevelParser : MonoBehaviour
             if (min == 0)
             {
                 hou -= 1;
-                if (hou <= 0)
+                if (hou < 0)
                 {
                     hou = 0;
                 }

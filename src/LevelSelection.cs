@@ -89,6 +89,7 @@ public class LevelSelection : MonoBehaviour
     public void UpdatePageStatus()
     {
         Debug.Log("-- UpdatePageStatus " + BackNavController.pageNavigationStr);
+        BackNavController.backfunctionEvent -= checkBack;
         BackNavController.backfunctionEvent += checkBack;
         if (!BackNavController.pageNavigationStr.Contains("" + name))
         {

@@ -32,7 +32,7 @@ public class Levelfail : MonoBehaviour {
 
         Bg.SetActive(false);
         Invoke("Enablebg", 0.5f);
-        gameObject.AddComponent<AudioSource>();
+        if (!GetComponent<AudioSource>()) gameObject.AddComponent<AudioSource>();
         GetComponent<AudioSource>().Play();
         pauseBtn.SetActive(false);
         
@@ -95,7 +95,7 @@ public class Levelfail : MonoBehaviour {
     {
 
         Debug.Log("GO home");
-        iTween.ScaleFrom(hit.transform.gameObject, iTween.Hash("scale", hit.transform.localScale * 1.2f, "time", 0.3f));
+        iTween.ScaleFrom(Home, iTween.Hash("scale", Home.transform.localScale * 1.2f, "time", 0.3f));
 
 
         levelFail_BMRef.GoHome();
@@ -104,7 +104,7 @@ public class Levelfail : MonoBehaviour {
     }
     public void RestartGame()
     {
-        iTween.ScaleFrom(hit.transform.gameObject, iTween.Hash("scale", hit.transform.localScale * 1.2f, "time", 0.3f));
+        iTween.ScaleFrom(Replay, iTween.Hash("scale", Replay.transform.localScale * 1.2f, "time", 0.3f));
         levelFail_BMRef.Replay();
 
     }
@@ -124,6 +124,7 @@ public class Levelfail : MonoBehaviour {
 	public void UpdatePageStatus()
 	{
 		Debug.Log("-- UpdatePageStatus "+BackNavController.pageNavigationStr);
+		BackNavController.backfunctionEvent -= checkBack;
 		BackNavController.backfunctionEvent +=checkBack;
 		if(!BackNavController.pageNavigationStr.Contains(""+this.name))
 		{

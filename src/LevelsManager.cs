@@ -48,6 +48,7 @@ public class LevelsManager : MonoBehaviour
     {
         if (levelToLoad == 1 || levelToLoad == 5 || levelToLoad == 8 || levelToLoad == 10 && RainDrops == false)
         {
+            RainDrops = true;
             RainDropsEffect();
         }
         else
@@ -57,6 +58,7 @@ public class LevelsManager : MonoBehaviour
 
         if (levelToLoad == 2 || levelToLoad == 6 || levelToLoad == 7 || levelToLoad == 9 && Snowfall == false)
         {
+            Snowfall = true;
             SnowFallEffect();
         }
         else

@@ -33,8 +33,8 @@ public class SelectMultiPlayerWorld : MonoBehaviour {
 		if (PlayerPrefs.HasKey ("FreeCashAddedTime"))
 		{
 			// Hides the free cash button for 24 hours after the last claim. The time stamp is
-			// written and parsed in the current culture's format.
-			if (System.DateTime.Now.Subtract (System.DateTime.Parse (PlayerPrefs.GetString ("FreeCashAddedTime"))).TotalHours < 24.0f)
+			// written and parsed in the invariant culture's format, whatever the device's language.
+			if (System.DateTime.Now.Subtract (System.DateTime.Parse (PlayerPrefs.GetString ("FreeCashAddedTime"), System.Globalization.CultureInfo.InvariantCulture)).TotalHours < 24.0f)
 			{
 				FreeCashText.transform.parent.gameObject.SetActive (false);
 			}
@@ -115,7 +115,7 @@ public class SelectMultiPlayerWorld : MonoBehaviour {
 
 			PlayerPrefs.DeleteKey ("IsGameInstalling");
 			// The stamp must be written before the refresh so that the button hides right away.
-			PlayerPrefs.SetString ("FreeCashAddedTime",System.DateTime.Now.ToString());
+			PlayerPrefs.SetString ("FreeCashAddedTime",System.DateTime.Now.ToString(System.Globalization.CultureInfo.InvariantCulture));
 			SetFreeCashProperties ();
 		}
 	}

@@ -43,7 +43,8 @@ public class Settings_BikeMaster : MonoBehaviour {
 	public void UpdatePageStatus()
 	{
 		Debug.Log("-- UpdatePageStatus "+BackNavController.pageNavigationStr);
-		// Adds checkBack on every Open, and this class never removes it.
+		// Adds checkBack on every Open, once: the one added before is removed first.
+		BackNavController.backfunctionEvent -= checkBack;
 		BackNavController.backfunctionEvent +=new BackNavController.backFunction(checkBack);
 		// The navigation string is page names, each prefixed by an underscore, like "_A_B". This
 		// is a substring check, so a name contained in another page's name counts as present.

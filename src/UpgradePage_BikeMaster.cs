@@ -154,6 +154,7 @@ public class UpgradePage_BikeMaster : MonoBehaviour
     {
         Debug.Log("-- UpdatePageStatus " + BackNavController.pageNavigationStr);
 
+        BackNavController.backfunctionEvent -= checkBack;
         BackNavController.backfunctionEvent += new BackNavController.backFunction(checkBack);
 
         if (!(BackNavController.pageNavigationStr.Contains("" + name)))

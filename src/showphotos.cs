@@ -13,6 +13,9 @@ public class showphotos : MonoBehaviour {
   public	void ShowImage()
 	{
 
+			// The last photo's sprite and texture are released before the new ones are made.
+			Destroy(Spr1);
+			Destroy(Textures[0]);
 			Textures[0] = new Texture2D(Screen.width,Screen.height);
 			// LoadImage resizes the texture to the decoded image, which replaces the screen-sized
 			// initial dimensions.

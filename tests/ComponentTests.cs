@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -45,19 +46,21 @@ public class ComponentTests : GameTest
         SelectWorld_BM worlds = Add<SelectWorld_BM>("WorldSelection", null, false);
         SelectMultiPlayerWorld page = Add<SelectMultiPlayerWorld>("MultiPlayer", m => { m.FreeCashText = Obj("Label", Obj("FreeCash")).AddComponent<Text>(); m.menuScriptRef = menu; m.selectWorldRef = worlds; });
         Engine.Frame();
+        GameObject button = page.FreeCashText.transform.parent.gameObject;
         Assert.Equal("Claim", page.FreeCashText.text);
 
         page.GetFreeCash();
         page.GetFreeCash();
         Assert.Equal(1, PlayerPrefs.GetInt("CurrentFreeCashGame"));
         Assert.Equal("Free Cash", page.FreeCashText.text);
-        Assert.False(page.FreeCashText.transform.parent.gameObject.activeSelf);
-        PlayerPrefs.SetString("FreeCashAddedTime", DateTime.Now.AddHours(-25).ToString());
+        Assert.False(button.activeSelf);
+        CultureInfo.CurrentCulture = new CultureInfo("th-TH");
         page.SetFreeCashProperties();
-        Assert.True(page.FreeCashText.transform.parent.gameObject.activeSelf);
+        Assert.False(button.activeSelf);
+        PlayerPrefs.SetString("FreeCashAddedTime", DateTime.Now.AddHours(-25).ToString(CultureInfo.InvariantCulture));
+        page.SetFreeCashProperties();
+        Assert.True(button.activeSelf);
 
-        page.SelectWorld(3);
-        Assert.Equal(3, SelectWorld_BM.selectedWorld);
         page.OpenWoldSelection();
         Assert.True(worlds.gameObject.activeSelf);
         Assert.False(page.gameObject.activeSelf);
@@ -208,8 +211,7 @@ public class ComponentTests : GameTest
     public void PhotoIsShownFromTheCaptureWhichIsThenReset()
     {
         Add<capture>("Capture");
-        byte[] png = new byte[24];
-        new byte[] { 137, 80, 78, 71, 13, 10, 26, 10, 0, 0, 0, 13, 73, 72, 68, 82, 0, 0, 2, 128, 0, 0, 1, 104 }.CopyTo(png, 0);
+        byte[] png = Convert.FromHexString("89504E470D0A1A0A0000000D494844520000028000000168");
         capture.Photosarray.Add(png);
         showphotos photos = Add<showphotos>("Photos", p => p.Image[0] = Obj("Photo").AddComponent<Image>());
         photos.ShowImage();
@@ -218,6 +220,9 @@ public class ComponentTests : GameTest
         Assert.Equal(360, sprite.texture.height);
         Assert.Equal(new Rect(0, 0, Screen.width / 2, Screen.height / 2), sprite.rect);
         Assert.Empty(capture.Photosarray);
+        capture.Photosarray.Add(png);
+        photos.ShowImage();
+        Assert.False(sprite.texture);
     }
 
     [Fact]

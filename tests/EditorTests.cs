@@ -61,8 +61,7 @@ public class EditorTests : GameTest
         Assert.True(editor.publishScriptRef.gameObject.activeSelf);
         Assert.Equal("123456", editor.publishScriptRef.codeText.text);
         editor.GoHome();
-        Engine.Frame();
-        Assert.Equal("MainMenu", Application.loadedLevelName);
+        LoadsNextFrame("MainMenu");
     }
 
     [Fact]
@@ -101,6 +100,9 @@ public class EditorTests : GameTest
         Engine.Frame();
         Assert.False(parser.loadingscreen.activeSelf);
         Assert.Equal(3, Menu.skyboxnumber);
+        Application.internetReachability = NetworkReachability.NotReachable;
+        parser.getLevelDataAt("222222", false);
+        Assert.False(parser.loadingscreen.activeSelf);
     }
 
     [Fact]
@@ -155,6 +157,9 @@ public class EditorTests : GameTest
         LevelParser.dialychallenge = true;
         Engine.Run(1.5f);
         Assert.Equal("23:59:58", LevelParser.displaytimer.text);
+        Time.timeScale = 64;
+        Engine.Run(23.5f * 3600 / 64);
+        Assert.Equal("0:29:58", LevelParser.displaytimer.text);
     }
 
     [Fact]

@@ -6,7 +6,6 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-/// <summary>Each test starts on an empty engine and builds the scene's part: objects, components, fields.</summary>
 public abstract class GameTest
 {
     protected GameTest()
@@ -34,6 +33,12 @@ public abstract class GameTest
         return objs;
     }
 
+    protected static void LoadsNextFrame(string scene)
+    {
+        Engine.Frame();
+        Assert.Equal(scene, Application.loadedLevelName);
+    }
+
     protected static LevelComplte_BikeMaster CompletePage()
     {
         Add<BackNavController>("BackNav");
@@ -47,7 +52,6 @@ public abstract class GameTest
         }, false);
     }
 
-    /// <summary>The level server stand-in, on a free port of this machine.</summary>
     protected static readonly string ServerUrl = StartServer();
 
     protected static string FreeUrl()

@@ -22,7 +22,7 @@ public class LevelTests : GameTest
         Material[] skies = { new Material(), new Material(), new Material(), new Material() };
         foreach (int level in new[] { 12, 2 })
         {
-            follow.SnowParticles.SetActive(true);
+            follow.SnowParticles.SetActive(level != 2);
             LevelsManager.levelToLoad = level;
             Add<LevelsManager>("Levels", l => { l.WorldSky = skies; l.Levels_Bg = Objs(1, "Bg"); l.MainLevels = Objs(40, "Level"); });
             Engine.Frame();
@@ -102,6 +102,9 @@ public class LevelTests : GameTest
         Assert.EndsWith("2", PlayerPrefs.GetString(StoreManager.LevelStarsData[1]));
         Assert.True(page.Lv_stars[0].activeSelf);
         Assert.False(page.Lv_stars[1].activeSelf);
+        LevelComplte_BikeMaster.StarCount = 2;
+        page.ShowStarsData();
+        Assert.True(page.Lv_stars[1].activeSelf);
     }
 
     [Fact]
@@ -112,19 +115,16 @@ public class LevelTests : GameTest
         page.Open();
         page.Replay();
         Assert.False(page.gameObject.activeSelf);
-        Engine.Frame();
-        Assert.Equal("InGameNew", Application.loadedLevelName);
+        LoadsNextFrame("InGameNew");
         Assert.False(page);
 
         page = GameLevel();
         GameController.Instance.Gamestatus = "Paused";
         page.backClose();
-        Engine.Frame();
-        Assert.Equal("InGameNew", Application.loadedLevelName);
+        LoadsNextFrame("InGameNew");
         GameController.totalFails = 2;
         page.GoHome();
-        Engine.Frame();
-        Assert.Equal("MainMenu", Application.loadedLevelName);
+        LoadsNextFrame("MainMenu");
         Assert.Equal(0, GameController.totalFails);
 
         EditorScene();
@@ -149,12 +149,10 @@ public class LevelTests : GameTest
 
         fail.Replay();
         Assert.False(fail.gameObject.activeSelf);
-        Engine.Frame();
-        Assert.Equal("InGameNew", Application.loadedLevelName);
+        LoadsNextFrame("InGameNew");
         GameController.totalFails = 3;
         fail.GoHome();
-        Engine.Frame();
-        Assert.Equal("MainMenu", Application.loadedLevelName);
+        LoadsNextFrame("MainMenu");
         Assert.Equal(0, GameController.totalFails);
     }
 
@@ -172,6 +170,8 @@ public class LevelTests : GameTest
         Levelfail page = Add<Levelfail>("Levelfail", l =>
         {
             l.Bg = Obj("Bg");
+            l.Home = home;
+            l.Replay = Obj("Levelreplay");
             l.pauseBtn = Obj("PauseBtn");
             l.targetCamera = camera;
             l.levelFail_BMRef = Add<LevelFail_BikeMaster>("LevelFail", f => f.textToShow = Obj("Message").AddComponent<Text>(), false);
@@ -196,6 +196,8 @@ public class LevelTests : GameTest
 
         Engine.Click(10, 10);
         Assert.Equal("InGameNew", Application.loadedLevelName);
+        page.GoHome();
+        page.RestartGame();
         Engine.Click(110, 90);
         Assert.Equal("MainMenu", Application.loadedLevelName);
     }

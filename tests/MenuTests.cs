@@ -12,8 +12,7 @@ public class MenuTests : GameTest
         Assert.False(levelSelection.gameObject.activeSelf);
 
         CompletePage().NextLevel();
-        Engine.Frame();
-        Assert.Equal("MainMenu", Application.loadedLevelName);
+        LoadsNextFrame("MainMenu");
         MenuScene();
         Assert.True(levelSelection.gameObject.activeSelf);
         Assert.False(menu.gameObject.activeSelf);
@@ -26,6 +25,13 @@ public class MenuTests : GameTest
         Assert.False(levelSelection.gameObject.activeSelf);
     }
 
+    void ClickTile(int i)
+    {
+        tiles[i].gameObject.SendMessage("OnMouseDown");
+        tiles[i].gameObject.SendMessage("OnMouseUp");
+        Engine.Run(0.3f);
+    }
+
     [Fact]
     public void WorldTilesShowStarsFollowUnlocksAndOpenTheClickedWorld()
     {
@@ -35,9 +41,7 @@ public class MenuTests : GameTest
         Assert.Equal("Unlock with \n30 Stars", tiles[1].Star_text.text);
         Assert.True(tiles[2].isLocked);
         Assert.True(tiles[2].transform.Find("Lock_N_Unlock").gameObject.activeSelf);
-        tiles[2].gameObject.SendMessage("OnMouseDown");
-        tiles[2].gameObject.SendMessage("OnMouseUp");
-        Engine.Run(0.3f);
+        ClickTile(2);
         Assert.False(levelSelection.gameObject.activeSelf);
         Assert.Equal(1, SelectWorld_BM.selectedWorld);
 
@@ -46,9 +50,7 @@ public class MenuTests : GameTest
         Assert.Equal("30/45", tiles[0].Star_text.text);
         Assert.Equal("0/45", tiles[1].Star_text.text);
         Assert.False(tiles[1].transform.Find("Lock_N_Unlock").gameObject.activeSelf);
-        tiles[1].gameObject.SendMessage("OnMouseDown");
-        tiles[1].gameObject.SendMessage("OnMouseUp");
-        Engine.Run(0.3f);
+        ClickTile(1);
         Assert.Equal(2, SelectWorld_BM.selectedWorld);
         Assert.True(levelSelection.gameObject.activeSelf);
 
@@ -120,8 +122,7 @@ public class MenuTests : GameTest
         upgrade.GotoLvlFromWC();
         Assert.Equal(0, LevelsManager.levelToLoad);
         Assert.True(menuController.LoadingObj.activeSelf);
-        Engine.Frame();
-        Assert.Equal("InGameNew", Application.loadedLevelName);
+        LoadsNextFrame("InGameNew");
     }
 
     [Fact]

@@ -56,7 +56,12 @@ namespace UnityEngine
 			GameObject go = obj as GameObject;
 			if (go == null)
 			{
-				Component component = (Component)obj;
+				Component component = obj as Component;
+				if (component == null)
+				{
+					obj.destroyed = true;
+					return;
+				}
 				if (component is MonoBehaviour) ((MonoBehaviour)component).Deactivate();
 				component.destroyed = true;
 				component.gameObject.components.Remove(component);
