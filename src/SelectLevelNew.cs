@@ -51,19 +51,19 @@ public class SelectLevelNew : MonoBehaviour {
 					iTween.ScaleTo(dots2.gameObject,iTween.Hash("x",0.01f,"y",0.014f,"time",0.3f,"delay",0,"easetype",iTween.EaseType.easeOutExpo));
 					// Local x of the panel strip per page is 1.39, 0.39, -0.613, -1.612 and -2.58,
 					// so each page shifts it by roughly 1 unit.
-					iTween.MoveTo(allLevelsIn.gameObject,iTween.Hash("x",0.39f,"time",0.8f,"delay",0.05f,"easytype",iTween.EaseType.easeOutExpo,"islocal",true));
+					iTween.MoveTo(allLevelsIn.gameObject,iTween.Hash("x",0.39f,"time",0.8f,"delay",0.05f,"easetype",iTween.EaseType.easeOutExpo,"islocal",true));
 				}
 				if(movingLevels == 3){
 					iTween.ScaleTo(dots3.gameObject,iTween.Hash("x",0.01f,"y",0.014f,"time",0.3f,"delay",0,"easetype",iTween.EaseType.easeOutExpo));
-					iTween.MoveTo(allLevelsIn.gameObject,iTween.Hash("x",-0.613f,"time",0.8f,"delay",0.05f,"easytype",iTween.EaseType.easeOutExpo,"islocal",true));
+					iTween.MoveTo(allLevelsIn.gameObject,iTween.Hash("x",-0.613f,"time",0.8f,"delay",0.05f,"easetype",iTween.EaseType.easeOutExpo,"islocal",true));
 				}
 				if(movingLevels == 4){
 					iTween.ScaleTo(dots4.gameObject,iTween.Hash("x",0.01f,"y",0.014f,"time",0.3f,"delay",0,"easetype",iTween.EaseType.easeOutExpo));
-					iTween.MoveTo(allLevelsIn.gameObject,iTween.Hash("x",-1.612f,"time",0.8f,"delay",0.05f,"easytype",iTween.EaseType.easeOutExpo,"islocal",true));
+					iTween.MoveTo(allLevelsIn.gameObject,iTween.Hash("x",-1.612f,"time",0.8f,"delay",0.05f,"easetype",iTween.EaseType.easeOutExpo,"islocal",true));
 				}
 				if(movingLevels == 5){
 					iTween.ScaleTo(dots5.gameObject,iTween.Hash("x",0.01f,"y",0.014f,"time",0.3f,"delay",0,"easetype",iTween.EaseType.easeOutExpo));
-					iTween.MoveTo(allLevelsIn.gameObject,iTween.Hash("x",-2.58f,"time",0.8f,"delay",0.05f,"easytype",iTween.EaseType.easeOutExpo,"islocal",true));
+					iTween.MoveTo(allLevelsIn.gameObject,iTween.Hash("x",-2.58f,"time",0.8f,"delay",0.05f,"easetype",iTween.EaseType.easeOutExpo,"islocal",true));
 				}
 				print("this is nextSelLevel btn 1 : "+movingLevels);
 			}
@@ -82,19 +82,19 @@ public class SelectLevelNew : MonoBehaviour {
 				if(movingLevels == 1){
 					iTween.ScaleTo(dots1.gameObject,iTween.Hash("x",0.01f,"y",0.014f,"time",0.3f,"delay",0,"easetype",iTween.EaseType.easeOutExpo));
 					// Page 1 position, matching the strip's position before any paging.
-					iTween.MoveTo(allLevelsIn.gameObject,iTween.Hash("x",1.39f,"time",0.8f,"delay",0.05f,"easytype",iTween.EaseType.easeOutExpo,"islocal",true));
+					iTween.MoveTo(allLevelsIn.gameObject,iTween.Hash("x",1.39f,"time",0.8f,"delay",0.05f,"easetype",iTween.EaseType.easeOutExpo,"islocal",true));
 				}
 				if(movingLevels == 2){
 					iTween.ScaleTo(dots2.gameObject,iTween.Hash("x",0.01f,"y",0.014f,"time",0.3f,"delay",0,"easetype",iTween.EaseType.easeOutExpo));
-					iTween.MoveTo(allLevelsIn.gameObject,iTween.Hash("x",0.39f,"time",0.8f,"delay",0.05f,"easytype",iTween.EaseType.easeOutExpo,"islocal",true));
+					iTween.MoveTo(allLevelsIn.gameObject,iTween.Hash("x",0.39f,"time",0.8f,"delay",0.05f,"easetype",iTween.EaseType.easeOutExpo,"islocal",true));
 				}
 				if(movingLevels == 3){
 					iTween.ScaleTo(dots3.gameObject,iTween.Hash("x",0.01f,"y",0.014f,"time",0.3f,"delay",0,"easetype",iTween.EaseType.easeOutExpo));
-					iTween.MoveTo(allLevelsIn.gameObject,iTween.Hash("x",-0.613f,"time",0.8f,"delay",0.05f,"easytype",iTween.EaseType.easeOutExpo,"islocal",true));
+					iTween.MoveTo(allLevelsIn.gameObject,iTween.Hash("x",-0.613f,"time",0.8f,"delay",0.05f,"easetype",iTween.EaseType.easeOutExpo,"islocal",true));
 				}
 				if(movingLevels == 4){
 					iTween.ScaleTo(dots4.gameObject,iTween.Hash("x",0.01f,"y",0.014f,"time",0.3f,"delay",0,"easetype",iTween.EaseType.easeOutExpo));
-					iTween.MoveTo(allLevelsIn.gameObject,iTween.Hash("x",-1.612f,"time",0.8f,"delay",0.05f,"easytype",iTween.EaseType.easeOutExpo,"islocal",true));
+					iTween.MoveTo(allLevelsIn.gameObject,iTween.Hash("x",-1.612f,"time",0.8f,"delay",0.05f,"easetype",iTween.EaseType.easeOutExpo,"islocal",true));
 				}
 				print("this is prevSelLevel btn : "+movingLevels);
 			}

@@ -6,7 +6,7 @@ using UnityEngine;
 
 public class iTween
 {
-	public enum EaseType { easeOutExpo, easeOutBack, easeInOutBack, easeOutElasticJalteria }
+	public enum EaseType { easeOutExpo, easeOutBack, easeInOutBack, easeOutElastic }
 
 	public static Hashtable Hash(params object[] args)
 	{
