@@ -53,7 +53,7 @@ public class AndroidCall : MonoBehaviour
     private void Start()
     {
         AndroidSingle();
-        StartCoroutine(Startt());
+        StartCoroutine(ReadAdSwitch());
     }
 
     /// <summary>
@@ -103,7 +103,7 @@ public class AndroidCall : MonoBehaviour
         }
     }
 
-    IEnumerator Starts()
+    IEnumerator RequestAdSwitch()
     {
         yield return new WaitForSeconds(3);
 
@@ -145,7 +145,7 @@ public class AndroidCall : MonoBehaviour
         }
     }
 
-    IEnumerator Startt()
+    IEnumerator ReadAdSwitch()
     {
         // After half a second, KeyAd is overwritten with the host's switch value.
         yield return new WaitForSeconds(0.5f);

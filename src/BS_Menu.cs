@@ -10,7 +10,7 @@ public class BS_Menu : MonoBehaviour
     public static int[] unlockWorld = new int[] { 0, 30, 60 };
 
     public delegate void WorldSetup();
-    public static event WorldSetup WorldlUnlockSetupEvent;
+    public static event WorldSetup WorldUnlockSetupEvent;
 
     public GameObject All_Levels;
     public int[] TotalaStarCount = new int[3];
@@ -42,9 +42,9 @@ public class BS_Menu : MonoBehaviour
             }
         }
         PlayerPrefManager.setIntVal(PlayerPrefManager.levels_Wa_Unlocked, worldsUnlocked);
-        if (WorldlUnlockSetupEvent != null)
+        if (WorldUnlockSetupEvent != null)
         {
-            WorldlUnlockSetupEvent();
+            WorldUnlockSetupEvent();
         }
         foreach (selectingWorld world in worlds)
         {

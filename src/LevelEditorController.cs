@@ -117,9 +117,9 @@ public class LevelEditorController : MonoBehaviour
             SoundManager.obj.PlaySource3Clip(0, 0, " no char sound"); ;
         }
         StopCamera();
-        int unlocketLevels = PlayerPrefManager.getIntVal(PlayerPrefManager.levelsUnlocked, 1);
+        int unlockedLevels = PlayerPrefManager.getIntVal(PlayerPrefManager.levelsUnlocked, 1);
        
-        Debug.Log("--- totalLevelUnlocked" + unlocketLevels);
+        Debug.Log("--- totalLevelUnlocked" + unlockedLevels);
 
     }
 

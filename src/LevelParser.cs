@@ -86,7 +86,7 @@ public class LevelParser : MonoBehaviour
             XmlDocument xmlDoc1 = new XmlDocument();
             xmlDoc1.XmlResolver = null;
             xmlDoc1.LoadXml(PlayerPrefs.GetString(levelpath));
-            parseLevelXMAndLCreateObjs(xmlDoc1);
+            parseLevelXMLAndCreateObjs(xmlDoc1);
         }
         else
         {
@@ -107,7 +107,7 @@ public class LevelParser : MonoBehaviour
                 XmlDocument xmlDoc = new XmlDocument();
                 xmlDoc.XmlResolver = null;
                 xmlDoc.LoadXml(reader.ReadToEnd());
-                parseLevelXMAndLCreateObjs(xmlDoc);
+                parseLevelXMLAndCreateObjs(xmlDoc);
             }
         }
         catch (Exception e)
@@ -147,7 +147,7 @@ public class LevelParser : MonoBehaviour
     /// and stores all available object child nodes to allnodes to create objects when scene is loaded,
     /// since we cant create objects if scene is not loaded.
     /// </summary>
-    private void parseLevelXMAndLCreateObjs(XmlDocument xmlDoc)
+    private void parseLevelXMLAndCreateObjs(XmlDocument xmlDoc)
     {
         print("level loaded and skyno before==" + Menu.skyboxnumber);
         allnodes = xmlDoc.GetElementsByTagName("el"); // array of the level nodes.
@@ -255,7 +255,7 @@ public class LevelParser : MonoBehaviour
     public bool Uploaddone;
  
 
-    void UpdateMeForUpLoadxMLParse()
+    void UpdateMeForUploadXMLParse()
     {
         if (Uploaddone)
         {
@@ -381,7 +381,7 @@ public class LevelParser : MonoBehaviour
     void Update()
     {
 
-        UpdateMeForUpLoadxMLParse();
+        UpdateMeForUploadXMLParse();
 
 
         if (Input.GetMouseButtonDown(0))

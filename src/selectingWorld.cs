@@ -113,13 +113,13 @@ public void CheckLocks()
 		// Subscribing here and unsubscribing in OnDisable keeps inactive worlds from handling the
 		// event. Removing a new delegate works because delegates compare equal by target and
 		// method.
-		BS_Menu.WorldlUnlockSetupEvent +=new BS_Menu.WorldSetup(WorldUnlockSetupEventHandler);
+		BS_Menu.WorldUnlockSetupEvent +=new BS_Menu.WorldSetup(WorldUnlockSetupEventHandler);
 		
 	}
 
 	void OnDisable()
 	{
-		BS_Menu.WorldlUnlockSetupEvent -=new BS_Menu.WorldSetup(WorldUnlockSetupEventHandler);
+		BS_Menu.WorldUnlockSetupEvent -=new BS_Menu.WorldSetup(WorldUnlockSetupEventHandler);
 		
 	}
 	

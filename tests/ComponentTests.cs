@@ -166,9 +166,9 @@ public class ComponentTests : GameTest
     public void FirstKeeperKeepsItsObjectsAcrossLoadsAndLaterCopiesDestroyTheirs()
     {
         GameObject music = Obj("Music");
-        Add<dasdadad>("Keeper", d => d.DontDestroyObjects = new[] { music });
+        Add<PersistentObjects>("Keeper", d => d.DontDestroyObjects = new[] { music });
         GameObject copy = Obj("Music");
-        Add<dasdadad>("Keeper", d => d.DontDestroyObjects = new[] { copy });
+        Add<PersistentObjects>("Keeper", d => d.DontDestroyObjects = new[] { copy });
         Assert.False(copy);
         SceneManager.LoadSceneAsync("InGameNew");
         Engine.Frame();

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class dasdadad : MonoBehaviour {
+public class PersistentObjects : MonoBehaviour {
     public GameObject[] DontDestroyObjects;
     private static bool isExist = false;
 
