@@ -63,10 +63,10 @@ public class AndroidCall : MonoBehaviour
     public static bool isNewDay()
     {
         //核心代码:判断上一次进入游戏是否是新的一天
-        if (!PlayerPrefs.GetString(("AllDay")).Contains(DateTime.Now.ToLongDateString().ToString()))
+        if (!PlayerPrefs.GetString("AllDay").Contains(DateTime.Now.ToLongDateString()))
         {
             string currentday = PlayerPrefs.GetString("AllDay");
-            PlayerPrefs.SetString("AllDay", currentday + '/' + DateTime.Now.ToLongDateString().ToString());
+            PlayerPrefs.SetString("AllDay", currentday + '/' + DateTime.Now.ToLongDateString());
             return true;
         }
         return false;

@@ -54,8 +54,6 @@ public class LevelComplte_BikeMaster : MonoBehaviour
 
     void OnEnable()
     {
-        float temp = 0.5f;
-
         StartCoroutine(activateBtns());
         GameController.savepoint = Vector3.one;
 
@@ -192,7 +190,7 @@ public class LevelComplte_BikeMaster : MonoBehaviour
 		Debug.Log("-- UpdatePageStatus "+BackNavController.pageNavigationStr);
 		BackNavController.backfunctionEvent -= checkBack;
 		BackNavController.backfunctionEvent +=checkBack;
-		if(!BackNavController.pageNavigationStr.Contains(""+this.name))
+		if(!BackNavController.pageNavigationStr.Contains(this.name))
 		{
 			BackNavController.pageNavigationStr = BackNavController.pageNavigationStr + "_" + this.name;
 			BackNavController.Instance.Checklist(this.gameObject);
@@ -217,7 +215,6 @@ public class LevelComplte_BikeMaster : MonoBehaviour
 		}
 
 		string getVal= "";
-		char[] ResultVAl = PlayerPrefs.GetString(StoreManager.LevelStarsData[SelectWorld_BM.selectedWorld - 1]).ToCharArray();
         Debug.Log("StarCount:======" + StarCount);
       
         if (StarCount >= 3)

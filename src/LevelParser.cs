@@ -314,9 +314,7 @@ public class LevelParser : MonoBehaviour
 
     private byte[] StringToUTF8ByteArray(string pXmlString)
     {
-        UTF8Encoding encoding = new UTF8Encoding();
-        byte[] byteArray = encoding.GetBytes(pXmlString);
-        return byteArray;
+        return new UTF8Encoding().GetBytes(pXmlString);
     }
 
     /// <summary>

@@ -41,12 +41,12 @@ public class LevelSObject : MonoBehaviour
 
         if (checkFocusedBtn() < 4)
         {
-            iTween.ScaleTo(gameObject, iTween.Hash("Scale", new Vector3(1, 1, 1) * 9, "time", 0.5f));
+            iTween.ScaleTo(gameObject, iTween.Hash("Scale", Vector3.one * 9, "time", 0.5f));
             LevelSelection_BikeMaster.SelectedLevel = int.Parse(lvlNumber.text);
         }
         else
         {
-            iTween.ScaleTo(gameObject, iTween.Hash("Scale", new Vector3(1, 1, 1) * 8.1f, "time", 0.5f));
+            iTween.ScaleTo(gameObject, iTween.Hash("Scale", Vector3.one * 8.1f, "time", 0.5f));
         }
         if (isLock == 1)
         {

@@ -22,7 +22,6 @@ public class LevelSelection : MonoBehaviour
     void OnEnable()
     {
         iTween.Stop(Back);
-        float fval = 0.2f;
     }
 
     public GameObject UnlockAllLevelsObj;
@@ -52,7 +51,7 @@ public class LevelSelection : MonoBehaviour
 
         if (AndroidCall.Instance.KeyAd == 1)
         {
-            AndroidCall.s_jo.CallStatic("TableScreenAd", new object[] { "0" });
+            AndroidCall.s_jo.CallStatic("TableScreenAd", "0");
             print("======首页广告");
         }
     }
@@ -91,7 +90,7 @@ public class LevelSelection : MonoBehaviour
         Debug.Log("-- UpdatePageStatus " + BackNavController.pageNavigationStr);
         BackNavController.backfunctionEvent -= checkBack;
         BackNavController.backfunctionEvent += checkBack;
-        if (!BackNavController.pageNavigationStr.Contains("" + name))
+        if (!BackNavController.pageNavigationStr.Contains(name))
         {
             BackNavController.pageNavigationStr += "_" + name;
             BackNavController.Instance.Checklist(gameObject);

@@ -126,7 +126,7 @@ public class Levelfail : MonoBehaviour {
 		Debug.Log("-- UpdatePageStatus "+BackNavController.pageNavigationStr);
 		BackNavController.backfunctionEvent -= checkBack;
 		BackNavController.backfunctionEvent +=checkBack;
-		if(!BackNavController.pageNavigationStr.Contains(""+this.name))
+		if(!BackNavController.pageNavigationStr.Contains(this.name))
 		{
 			BackNavController.pageNavigationStr = BackNavController.pageNavigationStr + "_" + this.name;
 			BackNavController.Instance.Checklist(this.gameObject);

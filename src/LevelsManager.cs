@@ -16,7 +16,7 @@ public class LevelsManager : MonoBehaviour
 
         if (levelToLoad < 0)
             levelToLoad = 0;
-        gob = Instantiate(MainLevels[levelToLoad]) as GameObject;
+        gob = Instantiate(MainLevels[levelToLoad]);
         Debug.Log("SceneLoaded");
 
         if (levelToLoad >= 0 && levelToLoad < 10)
@@ -41,7 +41,7 @@ public class LevelsManager : MonoBehaviour
         }
 
 
-        GameObject cloneBg = Instantiate(Levels_Bg[0]).gameObject;
+        Instantiate(Levels_Bg[0]);
     }
 
     void Start()
@@ -71,8 +71,7 @@ public class LevelsManager : MonoBehaviour
 
     public static string GetThemeFrmLvl(int lvl)
     {
-        string s = "";
-        return s;
+        return "";
     }
 
     public void RainDropsEffect()

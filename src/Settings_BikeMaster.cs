@@ -8,7 +8,6 @@ public class Settings_BikeMaster : MonoBehaviour {
 
 	void OnEnable()
 	{
-		float val3 = 0.3f;
 		foreach(GameObject val1 in objectsType3)
 		{
 			iTween.Stop(val1);
@@ -45,10 +44,10 @@ public class Settings_BikeMaster : MonoBehaviour {
 		Debug.Log("-- UpdatePageStatus "+BackNavController.pageNavigationStr);
 		// Adds checkBack on every Open, once: the one added before is removed first.
 		BackNavController.backfunctionEvent -= checkBack;
-		BackNavController.backfunctionEvent +=new BackNavController.backFunction(checkBack);
+		BackNavController.backfunctionEvent +=checkBack;
 		// The navigation string is page names, each prefixed by an underscore, like "_A_B". This
 		// is a substring check, so a name contained in another page's name counts as present.
-		if(!BackNavController.pageNavigationStr.Contains(""+this.name))//condition to check if list contains current page if not add it to the list
+		if(!BackNavController.pageNavigationStr.Contains(this.name))//condition to check if list contains current page if not add it to the list
 		{
 			BackNavController.pageNavigationStr+= "_" +this.name;
 			

@@ -14,6 +14,6 @@ public class Simplemove: MonoBehaviour {
 	public void Startnow () {
 		// Axisname gives the iTween key, such as "x", and the move is in local space after
 		// delayvalue.
-		iTween.MoveTo(gameObject,iTween.Hash(""+Axisname,Valuetomove,"time",timetofinish,"delay",delayvalue,"islocal",true));
+		iTween.MoveTo(gameObject,iTween.Hash(Axisname,Valuetomove,"time",timetofinish,"delay",delayvalue,"islocal",true));
 	}
 }

@@ -56,7 +56,7 @@ public class UpgradePage_BikeMaster : MonoBehaviour
         Invoke("checkNow", 0.8f);
         if (AndroidCall.Instance.KeyAd == 1)
         {
-            AndroidCall.s_jo.CallStatic("TableScreenAd", new object[] { "0" });
+            AndroidCall.s_jo.CallStatic("TableScreenAd", "0");
             print("======选摩托车广告");
         }
     }
@@ -155,12 +155,12 @@ public class UpgradePage_BikeMaster : MonoBehaviour
         Debug.Log("-- UpdatePageStatus " + BackNavController.pageNavigationStr);
 
         BackNavController.backfunctionEvent -= checkBack;
-        BackNavController.backfunctionEvent += new BackNavController.backFunction(checkBack);
+        BackNavController.backfunctionEvent += checkBack;
 
-        if (!(BackNavController.pageNavigationStr.Contains("" + name)))
+        if (!BackNavController.pageNavigationStr.Contains(name))
         {
             BackNavController.pageNavigationStr = BackNavController.pageNavigationStr + "_" + name;
-            BackNavController.Instance.Checklist((this as MonoBehaviour).gameObject);
+            BackNavController.Instance.Checklist(gameObject);
 
             Debug.Log(" add this Name " + name);
         }

@@ -13,7 +13,7 @@ public	TextMesh Star_text;
 		{
 			// A name such as "World_3" gives WorldNo 3. A name with no number after the first
 			// underscore throws. Locked worlds keep the WorldNo set in the Inspector.
-			string[] split = this.gameObject.name.Split(new char[] { '_' }); 
+			string[] split = this.gameObject.name.Split('_'); 
 			WorldNo = int.Parse(split[1]);
 		}
 		
@@ -24,7 +24,7 @@ public	TextMesh Star_text;
 	{
 	if(WorldNo==1)
 		{
-			Star_text.text = BS_Menu.Obj.TotalaStarCount[WorldNo - 1].ToString()  + "/" + 45;	
+			Star_text.text = BS_Menu.Obj.TotalaStarCount[WorldNo - 1] + "/" + 45;	
 		}
 		else
 		{
@@ -32,12 +32,12 @@ public	TextMesh Star_text;
 			// Progress shows only once the total star count reaches that entry.
 			if(BS_Menu.AllStarCount>=BS_Menu.unlockWorld[WorldNo-1])
 			{
-				Star_text.text = BS_Menu.Obj.TotalaStarCount[WorldNo - 1].ToString()  + "/" + 45;	
+				Star_text.text = BS_Menu.Obj.TotalaStarCount[WorldNo - 1] + "/" + 45;	
 			}
 			else
 			{
 				Star_text.text ="Unlock with \n" + BS_Menu.unlockWorld[WorldNo-1]+" Stars";
-				Star_text.GetComponent<TextMesh>().characterSize=0.015f;
+				Star_text.characterSize=0.015f;
 				
 			}
 		}
@@ -111,15 +111,14 @@ public void CheckLocks()
 	{
 		
 		// Subscribing here and unsubscribing in OnDisable keeps inactive worlds from handling the
-		// event. Removing a new delegate works because delegates compare equal by target and
-		// method.
-		BS_Menu.WorldUnlockSetupEvent +=new BS_Menu.WorldSetup(WorldUnlockSetupEventHandler);
+		// event.
+		BS_Menu.WorldUnlockSetupEvent +=WorldUnlockSetupEventHandler;
 		
 	}
 
 	void OnDisable()
 	{
-		BS_Menu.WorldUnlockSetupEvent -=new BS_Menu.WorldSetup(WorldUnlockSetupEventHandler);
+		BS_Menu.WorldUnlockSetupEvent -=WorldUnlockSetupEventHandler;
 		
 	}
 	

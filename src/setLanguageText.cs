@@ -90,11 +90,11 @@ MonoBehaviour
 	public void setTextOld()
 	{
 		if(isFB_Txt){
-			txtAttribute=this.gameObject.transform.gameObject.name;
+			txtAttribute=this.gameObject.name;
 		}
 		if(!string.IsNullOrEmpty(textFrmXml)){
 			// Underscores become line breaks, so "A_B_C" turns into "A\nB\nC".
-			string[] split = textFrmXml.Split(new char[] { '_' });
+			string[] split = textFrmXml.Split('_');
 			textFrmXml=split[0];
 			if(split.Length > 1)
 			{
